@@ -40,6 +40,7 @@ public class Tutorial : MonoBehaviour
 	};
 	private int maxTutNumber = 8;
 	void Start() {
+		_cargameplay = FindObjectOfType(typeof(CarGameplay)) as CarGameplay;
 		tute(0);
 	}
 
