@@ -79,7 +79,8 @@ public static class Scenes
 		var levels = new Slider[3];
 		var shops = new Button[3];
 		var prices = new Text[3];
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < 3; i++)
+		{
 			levels[i] = Slide("Level" + (i + 1), store, 1, 5, true);
 			levels[i].value = 1;
 			GameObject shop = Obj("shope_" + (i + 1), store);
@@ -108,7 +109,8 @@ public static class Scenes
 		GameObject markers = Obj("VehiclePositions"), paths = Obj("EnemyPaths");
 		for (int i = 0; i < 21; i++)
 			Mark("Position" + i, markers, i * 100, 0, 0);
-		for (int i = 0; i < 32; i++) {
+		for (int i = 0; i < 32; i++)
+		{
 			GameObject enemyPath = Obj("EnemyPath" + i, paths), points = Obj("Waypoints", enemyPath);
 			Mark("Point0", points, i * 100, 0, 300);
 			Mark("Point1", points, i * 100, 0, 400);
@@ -168,7 +170,8 @@ public static class Scenes
 			"materialsOn", new[] { new Material("LightOn") }, "materialsOff", new[] { new Material("LightOff") });
 
 		GameObject passengers = Obj("Passengers");
-		GameObject Group (string name) {
+		GameObject Group (string name)
+		{
 			GameObject group = Obj(name, passengers);
 			for (int i = 0; i < 2; i++)
 				Obj(name + "Passenger" + i, group, 2 * i, 0, -5).AddComponent<Animation>();
@@ -196,7 +199,8 @@ public static class Scenes
 		Obj("Cab", engine);
 		Obj("Coach", engine);
 		Obj("CameraAnchor", engine, 0, 3, -2);
-		AudioSource Source (string clip) {
+		AudioSource Source (string clip)
+		{
 			AudioSource source = engine.AddComponent<AudioSource>();
 			source.clip = Clip(clip, 2);
 			return source;
@@ -237,7 +241,8 @@ public static class Scenes
 	static GameObject AiTrain ()
 	{
 		GameObject train = Obj("AiTrain");
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < 3; i++)
+		{
 			GameObject car = Obj("Car" + i, train, 0, 0, -4 * i);
 			car.AddComponent<Rigidbody>();
 			Add<BoxCollider>(car, "size", new Vector3(2, 2, 3));

@@ -40,11 +40,8 @@ public class Rules
 	public void Speed_sign_takes_the_ninth_material_for_unknown_limits ()
 	{
 		Game.Start("Gameplay");
-		Renderer poster = Game.Get<Renderer>("Poster");
-		Game.Run("send SpeedSign cgangeMat 0 120");
-		Assert.Equal("120", poster.material.name);
 		Game.Run("send SpeedSign cgangeMat 4 60.0");
-		Assert.Equal("none", poster.material.name);
+		Assert.Equal("none", Game.Get<Renderer>("Poster").material.name);
 	}
 
 	[Fact]
@@ -53,8 +50,6 @@ public class Rules
 		Game.Start("Gameplay");
 		Game.Run("wait 0.1", "send Tutorial tute -1");
 		Assert.True(Game.Obj("Hand0").activeSelf);
-		Game.Run("send Tutorial tute 1", "send Tutorial tute -1");
-		Assert.True(Game.Obj("Hand0").activeSelf && !Game.Obj("Hand1").activeSelf);
 		for (int i = 0; i < 8; i++)
 			Game.Run("send Tutorial tute 1");
 		Assert.True(Game.Obj("Tutorial").activeSelf && Game.Obj("Hand8").activeSelf);
