@@ -2,7 +2,6 @@
 // input (wait, key, slide, send, show; see README.md).
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -28,7 +27,7 @@ public static class Program
 		string[] w = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
 		if (w.Length == 0 || w[0].StartsWith("#"))
 			return;
-		try
+		Player.Guard(() =>
 		{
 			switch (w[0])
 			{
@@ -44,12 +43,7 @@ public static class Program
 				case "show": Show(Find(w[1])); break;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
-		}
-		catch (Exception e)
-		{
-			e = e is TargetInvocationException t ? t.InnerException : e;
-			Console.WriteLine(e.GetType().Name + ": " + e.Message);
-		}
+		});
 	}
 
 	static void Run (float seconds)

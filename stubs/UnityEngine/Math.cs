@@ -151,8 +151,8 @@ namespace UnityEngine
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
 		{
 			t = Mathf.Clamp01(t);
-			float sign = Dot(a, b) < 0 ? -1 : 1;
-			double angle = Math.Acos(Math.Min(1, sign * Dot(a, b)));
+			float dot = Dot(a, b), sign = dot < 0 ? -1 : 1;
+			double angle = Math.Acos(Math.Min(1, sign * dot));
 			if (angle < 0.001)
 				return Lerp(a, b, t);
 			return Mix(a, b, (float)(Math.Sin((1 - t) * angle) / Math.Sin(angle)), sign * (float)(Math.Sin(t * angle) / Math.Sin(angle)));

@@ -295,8 +295,8 @@ namespace UnityEngine
 				Guard(() => method.Invoke(target, args));
 		}
 
-		/// <summary>An exception in the game's code is logged, and the frame goes on.</summary>
-		internal static void Guard (Action action)
+		/// <summary>An exception in the game's code is logged, and the frame or the host goes on.</summary>
+		public static void Guard (Action action)
 		{
 			try
 			{

@@ -49,12 +49,13 @@ namespace UnityEngine
 
 		public static void IgnoreLayerCollision (int layer1, int layer2, bool ignore)
 		{
-			var pair = (Math.Min(layer1, layer2), Math.Max(layer1, layer2));
 			if (ignore)
-				ignored.Add(pair);
+				ignored.Add(Pair(layer1, layer2));
 			else
-				ignored.Remove(pair);
+				ignored.Remove(Pair(layer1, layer2));
 		}
+
+		static (int, int) Pair (int a, int b) => (Math.Min(a, b), Math.Max(a, b));
 
 		/// <summary>Sends OnTriggerEnter to both objects when a Rigidbody's box starts to overlap a trigger.</summary>
 		internal static void Check ()
@@ -64,8 +65,7 @@ namespace UnityEngine
 			foreach (BoxCollider body in boxes.Where(c => c.GetComponent<Rigidbody>() != null))
 				foreach (BoxCollider trigger in boxes.Where(c => c.isTrigger && c != body))
 				{
-					int a = body.gameObject.layer, b = trigger.gameObject.layer;
-					if (ignored.Contains((Math.Min(a, b), Math.Max(a, b))) || !body.Overlaps(trigger))
+					if (ignored.Contains(Pair(body.gameObject.layer, trigger.gameObject.layer)) || !body.Overlaps(trigger))
 						continue;
 					if (!touching.Contains((body, trigger)))
 					{
