@@ -49,7 +49,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		transform.position -= currentRotation * Vector3.forward * distance;
 
 		// Set the height of the camera
-		transform.position = new Vector3(transform.position.x, currentHeight, transform.localPosition.z);
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
 
 		// Always look at the target
 		transform.LookAt (target);

@@ -82,7 +82,7 @@ public class TrainSound : MonoBehaviour {
 		engineSource.pitch = enginePitch;
 
 		// map the speed to the track pitch
-		targetPitch = (trackPitchMin) + ( (CurrentTrainSpeed - trackPitchMin) * (trackPitchMax - trackPitchMin) / (TrainMaxSpeed - TrainMinSpeed) );
+		targetPitch = (trackPitchMin) + ( (CurrentTrainSpeed - TrainMinSpeed) * (trackPitchMax - trackPitchMin) / (TrainMaxSpeed - TrainMinSpeed) );
 		trackSource.pitch = targetPitch;
 
 	}

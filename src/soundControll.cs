@@ -16,8 +16,16 @@ public class soundControll : MonoBehaviour
     bool check = false;
     public AudioMixerSnapshot paused, unPaused;
     bool pauseState = false;
+    static soundControll instance;
     void Start()
     {
+        // The menu loaded again brings a second copy; the one kept from before plays on alone.
+        if (instance)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
+        instance = this;
         DontDestroyOnLoad(this.gameObject);
         // Expects the music AudioSource on the first child of AudioContainer.
         bgMusicSource = AudioContainer.transform.GetChild(0).GetComponent<AudioSource>();

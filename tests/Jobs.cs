@@ -45,6 +45,8 @@ public class Jobs
 		Game.Run("send SoundController _UnPaused", "send Loader LoadLevel Gameplay", "wait 0.1");
 		Assert.EndsWith("snapshot=unPaused", Scenes.menuMixer.ToString());
 		Assert.Same(music, Game.Get<AudioSource>("Music"));
+		Game.Run("send Loader LoadLevel MainMenu", "wait 0.1");
+		Assert.Single(Player.objects, g => g.GetComponent<soundControll>() != null);
 	}
 
 	[Fact]
