@@ -54,9 +54,9 @@ public class GateAnimation : MonoBehaviour
     /// <summary>
     /// Lets other scripts set the gate state without key input.
     /// </summary>
-    public void gateState(int k)
+    public void gateState(int state)
     {
-        animateGate("gateOpen", k);
+        animateGate("gateOpen", state);
     }
 
 }

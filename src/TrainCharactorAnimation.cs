@@ -78,11 +78,11 @@ public class TrainCharactorAnimation : MonoBehaviour {
 		passengerAnimationState();
 	}
 	/// <summary>
-	/// m picks the action: 1 restores saved positions, 2 counts, 3 saves, 4 faces triggers, 5
+	/// mode picks the action: 1 restores saved positions, 2 counts, 3 saves, 4 faces triggers, 5
 	/// toggles visibility, 6 starts walking, 7 idles. Modes 1 and 3 rely on the count from mode 2
 	/// being unchanged.
 	/// </summary>
-	public void resetPassengerPosition(int m)
+	public void resetPassengerPosition(int mode)
 	{
 		totalPassenger = 0;
 		for(int i = 0; i < passengerContainer.Length; i ++)
@@ -91,28 +91,28 @@ public class TrainCharactorAnimation : MonoBehaviour {
 			{
 				for(int k = 0; k < passengerContainer[i][j].transform.childCount; k ++)
 				{
-					if (m == 1)
+					if (mode == 1)
 					{
 						passengerContainer[i][j].transform.GetChild(k).transform.localPosition =  passengerPostion[totalPassenger];
 						totalPassenger ++; 
 					}
-					else if (m == 2)
+					else if (mode == 2)
 					{
 						totalPassenger ++;
 					}
-					else if (m == 3)
+					else if (mode == 3)
 					{
 						passengerPostion[totalPassenger] = passengerContainer[i][j].transform.GetChild(k).transform.localPosition;
 						totalPassenger ++; 
 					}
-					else if (m == 4)
+					else if (mode == 4)
 					{
 						// Indexed by j, so triggerObj needs as many entries as the longer
 						// passenger array.
 						passengerContainer[i][j].transform.GetChild(k).transform.LookAt(triggerObj[j].transform);
 						triggerObj[j].GetComponent<Renderer>().enabled = false;
 					}
-					else if (m == 5)
+					else if (mode == 5)
 					{
 						if (passengerContainer[i][j].transform.GetChild(k).gameObject.activeSelf){
 							passengerContainer[i][j].transform.GetChild(k).gameObject.SetActive(false);
@@ -122,18 +122,18 @@ public class TrainCharactorAnimation : MonoBehaviour {
 							passengerContainer[i][j].transform.GetChild(k).gameObject.SetActive(true);
 						}
 					}
-					else if (m == 6)
+					else if (mode == 6)
 					{
 						StartCoroutine(delayStartAnimation(passengerContainer[i][j].transform.GetChild(k).GetComponent<Animation>()));
 					}
-					else if (m == 7)
+					else if (mode == 7)
 					{
 						passengerContainer[i][j].transform.GetChild(k).GetComponent<Animation>().CrossFade("Ideal");
 					}
 				}
 			}
 		}		
-		if (m == 2)
+		if (mode == 2)
 		{
 			passengerPostion = new Vector3[totalPassenger];
 		}
