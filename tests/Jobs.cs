@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One short test a job of JOBS.md, through the start's scenes and commands.
+/// One short test for each thing the game does, through the start's scenes and commands.
 /// </summary>
 public class Jobs
 {
