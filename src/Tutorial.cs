@@ -10,7 +10,7 @@ public class Tutorial : MonoBehaviour
 	public GameObject msg_bar;
 	public Text msg;
 	public GameObject bttn;
-	int i;
+	int step;
 	public Button[] buttns;
 
 	public Slider slider;
@@ -60,16 +60,16 @@ public class Tutorial : MonoBehaviour
 	/// Moves from pointer 1 to 2 to 3, and the third call ends the tutorial.
 	/// </summary>
 	public void next() {
-		i++;
-		if (i == 1) {
+		step++;
+		if (step == 1) {
 			pointer[1].SetActive(false);
 			pointer[2].SetActive(true);
 			msg.text = "Total number of Station Parkings left to reached";
-		} else if (i == 2) {
+		} else if (step == 2) {
 			pointer[2].SetActive(false);
 			pointer[3].SetActive(true);
 			msg.text = "Keep an eye on speed to avoid collisions";
-		} else if (i == 3) {
+		} else if (step == 3) {
 			deactivate();
 		}
 	}
